@@ -1,0 +1,7 @@
+namespace lolKitty
+{
+    /// <summary>
+    /// Whether ammunition remains.
+    /// </summary>
+    enum AmmoState {OK, Depleted};
+}

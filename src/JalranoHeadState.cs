@@ -1,0 +1,7 @@
+namespace lolKitty
+{
+    /// <summary>
+    /// States of the Jalrano boss head.
+    /// </summary>
+    enum JalranoHeadState { none, idle, initAttack, attacking, initIdle, Death };
+}

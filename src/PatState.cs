@@ -1,0 +1,7 @@
+namespace lolKitty
+{
+    /// <summary>
+    /// States of the Pat actor.
+    /// </summary>
+    enum PatState{Idle,Death, Spawning};
+}

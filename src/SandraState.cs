@@ -1,0 +1,7 @@
+namespace lolKitty
+{
+    /// <summary>
+    /// States of the Sandra enemy.
+    /// </summary>
+    enum SandraState {none, idle, walk, death,Shooting,attacking}
+}
