@@ -56,7 +56,7 @@ namespace lolKitty
             m_fadeBatch.Begin();
             // Covers a fixed 1280 by 720 area. m_fade is expected to stay within 0 to 1, or the
             // byte alpha wraps.
-            m_fadeBatch.Draw(m_blackPxl, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (byte)(255.0f * m_fade)));
+            m_fadeBatch.Draw(m_blackPxl, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (int)(byte)(255.0f * m_fade)));
             m_fadeBatch.End();
         }
 

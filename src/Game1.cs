@@ -22,6 +22,8 @@ namespace lolKitty
     class Game1 : Game
     {
         #region Variables
+        public const int GRAPHICS_WIDTH = 1280;
+
         public InputState inputRegister;    // Class instance with the logic for input
 	    public GraphicsDeviceManager graphics;
 

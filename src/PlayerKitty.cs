@@ -196,8 +196,8 @@ namespace lolKitty
         // positive sine hides both sprites. Over 4 s, roughly 25 flickers.
         if (Math.Sin(mInvincibleDelta * (40 - mInvincibleDelta)) > 0)
         {
-          mSpriteKat.setColor(Color.TransparentWhite);
-          mSpriteGun.setColor(Color.TransparentWhite);
+          mSpriteKat.setColor(Color.Transparent);
+          mSpriteGun.setColor(Color.Transparent);
         }
         else
         {

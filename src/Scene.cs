@@ -205,7 +205,7 @@ namespace lolKitty
             Matrix transformMatrix = mCamera.getTransformMatrix(new Vector2(mSpriteBatch.GraphicsDevice.Viewport.Width, mSpriteBatch.GraphicsDevice.Viewport.Height));
 
             // parralaxed
-            mSpriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None, transformMatrix);
+            mSpriteBatch.Begin(transformMatrix: transformMatrix);
             mBackgrounds.draw(mSpriteBatch, mCamera.getPosition());
             mScreenMap.draw(mSpriteBatch, mTileSheet, mCamera.getScreenRect(mSpriteBatch.GraphicsDevice.Viewport), 0);
             mScreenMap.draw(mSpriteBatch, mTileSheet, mCamera.getScreenRect(mSpriteBatch.GraphicsDevice.Viewport), 1);

@@ -353,7 +353,7 @@ namespace lolKitty
             tempreader.process("Content/XML/Level2.xml", scene.mScreenMap);
             scene.mTileSheet = scene.mContent.Load<Texture2D>("tilesheet/houseTiles");
             List<Vector2> lollies = tempreader.getCollectablePositions("Content/XML/level2_collect.xml");
-            scene.mCollectables.setSprite(SpriteModel.collectLolly);
+            scene.mCollectables.setSprite(SpriteModel.collectKFC);
             for (int i = 0; i < lollies.Count; i++)
             {
                 Sprite s = new Sprite();

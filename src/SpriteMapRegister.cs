@@ -46,5 +46,10 @@ namespace lolKitty
             mList.TryGetValue(key, out value);
             return value;
         }
+
+        public SpriteMap this[SpriteModel key]
+        {
+            get { return get(key); }
+        }
     }
 }

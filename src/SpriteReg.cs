@@ -70,6 +70,11 @@ namespace lolKitty
       }
     }
 
+    public SpriteMap(SpriteModel pSpriteModel, Texture2D[] pTexture, int pTotalFrames, int pWidth, int pHeight)
+      : this(pSpriteModel, pTexture, pTotalFrames, pWidth, pHeight, new Vector2(0, 0), new Vector2(0, 0))
+    {
+    }
+
     public SpriteMap()
     {
     }

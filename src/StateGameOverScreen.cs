@@ -40,7 +40,7 @@ namespace lolKitty
             m_game.guiSpriteBatch.Begin();
             // The alpha is a byte; once the countdown goes negative, fade turns negative before
             // the state ends.
-            m_game.guiSpriteBatch.Draw(m_texture, new Rectangle(0, 0, 1280, 720), new Color(255, 255, 255, (byte)(fade * 255)));
+            m_game.guiSpriteBatch.Draw(m_texture, new Rectangle(0, 0, 1280, 720), new Color(255, 255, 255, (int)(byte)(fade * 255)));
             m_game.guiSpriteBatch.End();
         }
 

@@ -91,7 +91,7 @@ namespace lolKitty
 
         public void Draw(GameTime gameTime)
          {
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+            spriteBatch.Begin();
             spriteBG.draw(spriteBatch);
             spriteFG.draw(spriteBatch);
             spriteBatch.End();

@@ -183,17 +183,17 @@ namespace lolKitty
 
 			for (int i = 0; i < m_items.Count; i++)
 			{
-				Color c = new Color(255, 255, 255, alpha);
+				Color c = new Color(255, 255, 255, (int)alpha);
 				if(m_enabled[i])
 				{
 					if (m_currentIndex == i)
 					{
-						c = new Color(255, 143, 56, alpha);
+						c = new Color(255, 143, 56, (int)alpha);
 					}
 				}
 				else
 				{
-					c = new Color(128,128,128,alpha);
+					c = new Color(128,128,128,(int)alpha);
 				}
 				// Items are spaced 30 pixels apart. When centered, each line is shifted left by
 				// half its measured width.
