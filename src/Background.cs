@@ -59,8 +59,7 @@ namespace lolKitty
                 { 
                     // Wrap addressing lets a source rectangle run past the texture edge and tile
                     // it. The sampler state stays set for any layer drawn later.
-                    spriteBatch.GraphicsDevice.SamplerStates[0].AddressU = TextureAddressMode.Wrap;
-                    spriteBatch.GraphicsDevice.SamplerStates[0].AddressV = TextureAddressMode.Wrap;
+                    spriteBatch.GraphicsDevice.SamplerStates[0] = SamplerState.LinearWrap;
                     Rectangle dest = new Rectangle((int)position.X, (int)position.Y, 1280, 720);
                     Rectangle source = new Rectangle((int)(position.X * layers[i].scroll.X), (int)(position.Y * layers[i].scroll.Y), 1280, 720);
                     spriteBatch.Draw(layers[i].panalMap[0, 0], dest, source, Color.White);

@@ -82,8 +82,7 @@ namespace lolKitty
             mOverlayTimer = 5f;
             // Wrap addressing lets textures tile outside the 0–1 range. It is a device-wide
             // setting, so it stays on after the scene is gone.
-            game.GraphicsDevice.SamplerStates[0].AddressU = TextureAddressMode.Wrap;
-            game.GraphicsDevice.SamplerStates[0].AddressV = TextureAddressMode.Wrap;
+            game.GraphicsDevice.SamplerStates[0] = SamplerState.LinearWrap;
             mIndex = levelIndex;
             // Must come last, because level loading uses the lists, registers and randomizer
             // created above.
