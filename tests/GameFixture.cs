@@ -14,47 +14,62 @@ namespace lolKitty
     /// </summary>
     class TestGame : Game1
     {
-        public static readonly TestGame Instance = start();
+        public static readonly TestGame Instance = create();
         TimeSpan m_total;
+        // What the game's run loop does after each tick: the work other threads (the level
+        // loader) hand to this one, such as making textures.
+        static readonly MethodInfo runQueuedWork = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading").GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Static);
 
-        static TestGame start()
+        static TestGame create()
         {
             // MyReader opens Content/XML relative to the working directory, as the game does from
-            // its output folder.
+            // its output folder; saves go to a folder of the test run's own.
             Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("lolKitty").FullName);
             TestGame game = new TestGame();
             game.RunOneFrame();
             return game;
         }
 
-        public string State
+        object stateManager
         {
-            get
-            {
-                object manager = typeof(Game1).GetField("stateManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
-                object state = manager.GetType().GetField("m_currentState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
-                return ((State)state).getName();
-            }
+            get { return typeof(Game1).GetField("stateManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this); }
         }
 
-        public void Step(int frames = 1)
+        public State CurrentState
+        {
+            get { return (State)stateManager.GetType().GetField("m_currentState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(stateManager); }
+        }
+
+        public string State
+        {
+            get { return CurrentState.getName(); }
+        }
+
+        public bool ExitRequested
+        {
+            get { return (bool)typeof(Game).GetField("_shouldExit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this); }
+            set { typeof(Game).GetField("_shouldExit", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(this, value); }
+        }
+
+        public void Step(int frames = 1, bool draw = true)
         {
             for (int i = 0; i < frames; i++)
             {
                 GameTime time = new GameTime(m_total, TimeSpan.FromSeconds(1.0 / 60));
                 m_total += time.ElapsedGameTime;
                 Update(time);
-                Draw(time);
+                if (draw) { Draw(time); }
+                runQueuedWork.Invoke(null, null);
             }
         }
 
-        /// <summary>Steps until the state is reached; false after maxFrames.</summary>
-        public bool StepUntil(Func<bool> condition, int maxFrames = 3600)
+        /// <summary>Steps until the condition holds; false if it still doesn't after maxFrames.</summary>
+        public bool StepUntil(Func<bool> condition, int maxFrames = 3600, bool draw = true)
         {
-            for (int i = 0; i < maxFrames; i++)
+            for (int i = 0; i < maxFrames && !condition(); i++)
             {
-                if (condition()) { return true; }
-                Step();
+                Step(1, draw);
             }
             return condition();
         }
@@ -64,13 +79,21 @@ namespace lolKitty
             return StepUntil(() => State == state, maxFrames);
         }
 
-        /// <summary>Holds the buttons and stick for some frames, then lets go for one.</summary>
-        public void Hold(Buttons buttons, Vector2 stick, int frames)
+        public void SetPad(Buttons buttons, Vector2 stick)
         {
             GamePad.State = new GamePadState(new GamePadThumbSticks(stick, Vector2.Zero), new GamePadTriggers(), new GamePadButtons(buttons), new GamePadDPad());
+        }
+
+        /// <summary>
+        /// Holds the buttons and stick for some frames, then lets go. The states see the pad a
+        /// frame late, as Game1 polls it after them, so the release takes two frames.
+        /// </summary>
+        public void Hold(Buttons buttons, Vector2 stick, int frames)
+        {
+            SetPad(buttons, stick);
             Step(frames);
-            GamePad.State = new GamePadState(new GamePadThumbSticks(), new GamePadTriggers(), new GamePadButtons(0), new GamePadDPad());
-            Step();
+            SetPad(0, Vector2.Zero);
+            Step(2);
         }
 
         public void Press(Buttons buttons)
@@ -78,29 +101,46 @@ namespace lolKitty
             Hold(buttons, Vector2.Zero, 1);
         }
 
+        /// <summary>Moves a menu cursor down by holding the stick, four frames an item.</summary>
+        public void MenuDown(int items)
+        {
+            Hold(0, new Vector2(0, -1), 4 * items);
+        }
+
+        /// <summary>Enters a state the way the state manager does at start.</summary>
+        public void Enter(string state)
+        {
+            stateManager.GetType().GetMethod("start").Invoke(stateManager, new object[] { state });
+        }
+
         /// <summary>
-        /// Goes from wherever the game is to the title menu with pad one locked, trial as given.
+        /// Back to the title, with the trial as given and pad one locked by Start, at the main menu.
         /// </summary>
         public void ToMenu(bool trial)
         {
             Guide.SimulateTrialMode = trial;
-            Press(0);
-            Assert.True(StepUntil(() => State == "title" || State == "playing" || State == "pause"));
-            if (State != "title")
-            {
-                stateManagerStart("initialize");
-                Step();
-            }
-            Assert.True(StepUntilState("title"));
+            SetPad(0, Vector2.Zero);
             inputRegister.unlock();
+            Enter("initialize");
+            Assert.True(StepUntilState("title"));
             Press(Buttons.Start);
-            Assert.True(inputRegister.isPadValid());
+            Step(2);
         }
 
-        void stateManagerStart(string name)
+        /// <summary>Loads a level through the loading screen and waits for play.</summary>
+        public void Play(int level, bool trial)
         {
-            object manager = typeof(Game1).GetField("stateManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
-            manager.GetType().GetMethod("start").Invoke(manager, new object[] { name });
+            Guide.SimulateTrialMode = trial;
+            SetPad(0, Vector2.Zero);
+            numLives = 9;
+            setLevelIndex(level);
+            Enter("load_level");
+            Assert.True(StepUntilState("playing", 1200));
+        }
+
+        public PlayerKitty Kitty
+        {
+            get { return (PlayerKitty)scene.mPlayer; }
         }
     }
 
