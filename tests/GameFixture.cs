@@ -130,8 +130,7 @@ namespace lolKitty
         /// <summary>Loads a level through the loading screen and waits for play.</summary>
         public void Play(int level, bool trial)
         {
-            Guide.SimulateTrialMode = trial;
-            SetPad(0, Vector2.Zero);
+            ToMenu(trial);
             numLives = 9;
             setLevelIndex(level);
             Enter("load_level");
