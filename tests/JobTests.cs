@@ -1,8 +1,10 @@
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -123,8 +125,8 @@ namespace lolKitty
             game.numLives = 9;
             game.setLevelIndex(1);
             game.Enter("load_level");
-            game.Step();
-            Assert.Equal("load_level", game.State);
+            Assert.NotNull(field<Texture2D>(game.CurrentState, "m_instructionsTexture"));
+            Assert.NotEqual(Thread.CurrentThread, field<Thread>(game.CurrentState, "m_loadThread"));
             Assert.True(game.StepUntilState("playing", 1200));
             Assert.Equal(SceneState.Playing, game.scene.mState);
         }
