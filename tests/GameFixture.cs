@@ -31,6 +31,11 @@ namespace lolKitty
             return game;
         }
 
+        public string SaveFile
+        {
+            get { return Path.Combine(Environment.GetEnvironmentVariable("XDG_DATA_HOME"), "lolKitty", "lolkitty.dat"); }
+        }
+
         object stateManager
         {
             get { return typeof(Game1).GetField("stateManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this); }
@@ -118,6 +123,16 @@ namespace lolKitty
         /// </summary>
         public void ToMenu(bool trial)
         {
+            // A level left behind is ended as the game ends one, which stops its music; the title
+            // loads the save in the full version, so each visit starts with none.
+            if (scene != null)
+            {
+                Enter("end_level");
+            }
+            if (File.Exists(SaveFile))
+            {
+                File.Delete(SaveFile);
+            }
             Guide.SimulateTrialMode = trial;
             SetPad(0, Vector2.Zero);
             inputRegister.unlock();

@@ -23,11 +23,6 @@ namespace lolKitty
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        string saveFile
-        {
-            get { return Path.Combine(System.Environment.GetEnvironmentVariable("XDG_DATA_HOME"), "lolKitty", "lolkitty.dat"); }
-        }
-
         [Fact]
         public void SplashesLeadToTheTitleWhereStartLocksThePad()
         {
@@ -157,11 +152,11 @@ namespace lolKitty
             game.Press(Buttons.A);
             Assert.True(game.StepUntilState("playing", 1200));
             Assert.Equal(2, game.getLevelIndex());
-            using (BinaryReader reader = new BinaryReader(File.OpenRead(saveFile)))
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(game.SaveFile)))
             {
                 Assert.Equal(2, reader.ReadInt32());
             }
-            File.Delete(saveFile);
+            File.Delete(game.SaveFile);
         }
 
         [Fact]
@@ -205,11 +200,11 @@ namespace lolKitty
             game.highestLevelReached = 1;
             game.load();
             Assert.Equal(5, game.highestLevelReached);
-            File.Delete(saveFile);
+            File.Delete(game.SaveFile);
 
             Guide.SimulateTrialMode = true;
             Assert.False(game.saveSystem.saveToFile("lolkitty.dat", new SaveSystemBuffer(new MemoryStream())));
-            Assert.False(File.Exists(saveFile));
+            Assert.False(File.Exists(game.SaveFile));
         }
     }
 }
