@@ -63,6 +63,8 @@ namespace lolKitty
             {
                 GameTime time = new GameTime(m_total, TimeSpan.FromSeconds(1.0 / 60));
                 m_total += time.ElapsedGameTime;
+                // As Game.Tick does: lets the audio take back the sounds that have stopped.
+                FrameworkDispatcher.Update();
                 Update(time);
                 if (draw) { Draw(time); }
                 runQueuedWork.Invoke(null, null);

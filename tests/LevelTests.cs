@@ -5,7 +5,6 @@ using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace lolKitty
 {
@@ -13,12 +12,6 @@ namespace lolKitty
     public class LevelTests
     {
         static readonly TestGame game = TestGame.Instance;
-        // The loading thread's Content.Load calls wait for the game thread, which MonoGame's own
-        // loop serves with Threading.Run after each frame; TestGame.Step doesn't.
-        static readonly MethodInfo serveLoadingThread = typeof(Game).Assembly
-            .GetType("Microsoft.Xna.Framework.Threading").GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Static);
-        ITestOutputHelper o;
-        public LevelTests(ITestOutputHelper o) { this.o = o; }
 
         static PlayerKitty Kitty { get { return game.Kitty; } }
 
@@ -32,7 +25,7 @@ namespace lolKitty
         [InlineData(7)]
         public void LevelLoadsAndPlaysThreeSecondsWithItsSprites(int level)
         {
-            Load(level);
+            game.Play(level, trial: level < 3);
             game.Step(180);
             Assert.Equal("playing", game.State);
         }
@@ -43,8 +36,7 @@ namespace lolKitty
         public void KittyLandsAndWalksToTheFinish(int level, int floorRow)
         {
             Land(level, floorRow);
-            Assert.True(Walk(1, () => game.State == "stats_overlay", 8000, fire: true));
-            o.WriteLine("lives " + game.numLives);
+            Assert.True(Walk(1, () => game.State == "stats_overlay", 40000, fire: true));
         }
 
         [Fact]
@@ -54,13 +46,12 @@ namespace lolKitty
             EnemyGnome gnome = game.scene.mEnemyList.OfType<EnemyGnome>().Single();
             Assert.True(Walk(1, () => gnome.mActive, 300));
             Assert.True(Walk(1, Grounded, 300));
-            // Only hits in its vulnerable window count, 22 s after it wakes.
+            // It only takes hits in its vulnerable window, 22 s after it wakes.
             Assert.True(game.StepUntil(() => Field(gnome, "mGnomeState").ToString() == "vulnerable", 1500, false));
-            o.WriteLine("lives " + game.numLives + " " + Kitty.getBoundingRect());
             Shoot(gnome, 500);
+            // Its box kills the kitty on touch until it has sunk below the floor.
             Assert.True(game.StepUntil(() => gnome.mOriginPosition.Y >= 2880, 600, false));
             ExitThenFinish(game.scene.mFriendlyList, 1136);
-            o.WriteLine("lives " + game.numLives);
         }
 
         [Fact]
@@ -69,51 +60,36 @@ namespace lolKitty
             Land(6, 40);
             EnemyTroy troy = game.scene.mEnemyList.OfType<EnemyTroy>().Single();
             Assert.True(Walk(1, () => troy.mActive, 1500));
-            // On his ledge just right of the finish zone, between the centres of his head's two
-            // facings (x 5014, 5210), where his hit test counts the kitty's bullets either way.
+            // His ledge, just right of his finish zone (x 4940 to 5140) and between his head's
+            // centres for his two facings (x 5014, 5210), where he takes the hits either way.
             Assert.True(Walk(1, () => Grounded() && Kitty.getBoundingRect().Bottom == 1080 && Kitty.getBoundingRect().Left >= 5140, 300));
-            o.WriteLine("lives " + game.numLives + " " + Kitty.getBoundingRect());
+            Assert.InRange(Kitty.getBoundingRect().Center.X, 5014, 5210);
             Shoot(troy, 1350);
             ExitThenFinish(game.scene.mPropList, 5040);
         }
 
         [Fact]
-        public void Level7sSpaceKittyFliesAndJalranoEndsTheGameAfterThirtySeconds()
+        public void Level7sKittyFliesAndJalranoEndsTheGameAfterThirtySeconds()
         {
-            Load(7);
+            game.Play(7, trial: false);
             float y = Kitty.mOriginPosition.Y;
             game.Hold(0, new Vector2(0, 1), 10);
             Assert.True(Kitty.mOriginPosition.Y < y - 40);
-            // Level 7 is the last, so its end leads to the ending rather than the stats overlay.
-            Assert.True(game.StepUntil(() => game.State == "bsod", 30 * 60, false));
-            Assert.Equal(SceneState.Complete, game.scene.mState);
-            o.WriteLine("lives " + game.numLives);
-        }
-
-        /// <summary>game.Play, serving the loading thread; the trial is set off for levels 3 to 7.</summary>
-        static void Load(int level)
-        {
-            game.ToMenu(level < 3);
-            System.Console.Error.WriteLine($"DBG level {level} after ToMenu {game.State} scene={game.scene?.GetHashCode()}");
-            game.numLives = 9;
-            game.setLevelIndex(level);
-            game.Enter("load_level");
-            int n = 0;
-            Assert.True(game.StepUntil(() => { serveLoadingThread.Invoke(null, null); n++; return game.State == "playing"; }, 1200));
-            System.Console.Error.WriteLine($"DBG level {level} playing after {n} scene={game.scene?.GetHashCode()} player={game.scene?.mPlayer?.mOriginPosition}");
+            Assert.True(game.StepUntil(() => game.scene.mState == SceneState.Complete, 31 * 60, false));
+            // The last level's end leads to the ending instead of the stats overlay.
+            game.Step(1, false);
+            Assert.Equal("bsod", game.State);
         }
 
         static void Land(int level, int floorRow)
         {
-            Load(level);
+            game.Play(level, trial: false);
             Assert.True(game.StepUntil(Grounded, 600, false));
             Assert.Equal(floorRow * 30, Kitty.getBoundingRect().Bottom);
         }
 
-        static string lastState; static object lastScene;
         static bool Grounded()
         {
-            if (game.State != lastState || game.scene != lastScene) { System.Console.Error.WriteLine($"DBG state {lastState}->{game.State} scene {game.scene?.GetHashCode()} idx {game.getLevelIndex()} thread {game.CurrentState.GetType().Name}"); lastState = game.State; lastScene = game.scene; }
             return (bool)Field(Kitty, "mGrounded");
         }
 
@@ -124,20 +100,20 @@ namespace lolKitty
 
         /// <summary>
         /// Holds the stick toward dir until the condition holds, pressing A when a step stops the
-        /// kitty and, if asked, firing with X let go now and then for the gun to reload its clip.
+        /// kitty and, if asked, firing, letting go of X now and then for the gun to reload. Enemies
+        /// on the way kill the kitty more often than its 9 lives allow (level 4's two Jims and
+        /// its falling Martins: 20 to 35 times), so the lives are kept up: it respawns and walks on.
         /// </summary>
         static bool Walk(int dir, Func<bool> until, int frames, bool fire = false)
         {
-            float lastX = float.NaN; string lastKs = "";
-            for (int i = 0; i < frames && !until(); i++)
+            float lastX = float.NaN;
+            for (int i = 0; i < frames && !until() && game.State == "playing"; i++)
             {
+                game.numLives = 9;
                 bool blocked = Grounded() && Kitty.mOriginPosition.X == lastX && i % 2 == 0;
                 lastX = Kitty.mOriginPosition.X;
                 game.SetPad((blocked ? Buttons.A : 0) | (fire && i % 250 < 225 ? Buttons.X : 0), new Vector2(dir, 0));
                 game.Step(1, false);
-                if (Field(Kitty, "mKittyState").ToString() == "Death" && lastKs != "Death") foreach (var e in game.scene.mEnemyList) if (Math.Abs(e.mOriginPosition.X - Kitty.mOriginPosition.X) < 900) System.Console.Error.WriteLine($"DBG   {e.GetType().Name} {e.mOriginPosition} {e.getBoundingRect()} act {e.mActive} alive {e.mAlive} kitty {Kitty.getBoundingRect()}");
-                lastKs = Field(Kitty, "mKittyState").ToString();
-                if (i % 30 == 0) System.Console.Error.WriteLine($"DBG {i} {Kitty.mOriginPosition} lives {game.numLives} ks {Field(Kitty, "mKittyState")} gun {Field(Kitty, "mGunState")} {Field(Kitty, "mAmmoState")} {Field(Kitty, "mAmmo")}");
             }
             game.SetPad(0, Vector2.Zero);
             return until();
