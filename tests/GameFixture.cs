@@ -36,6 +36,12 @@ namespace lolKitty
             get { return Path.Combine(Environment.GetEnvironmentVariable("XDG_DATA_HOME"), "lolKitty", "lolkitty.dat"); }
         }
 
+        /// <summary>Reads a private field of one of the game's objects.</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
         object stateManager
         {
             get { return typeof(Game1).GetField("stateManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this); }

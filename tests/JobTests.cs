@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
@@ -17,11 +16,6 @@ namespace lolKitty
     public class JobTests
     {
         readonly TestGame game = TestGame.Instance;
-
-        static T field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
 
         [Fact]
         public void SplashesLeadToTheTitleWhereStartLocksThePad()
@@ -108,10 +102,10 @@ namespace lolKitty
             Assert.Null(game.titleScreen.mCue);
             game.MenuDown(2);
             game.Press(Buttons.A);
-            Assert.True(field<Cue>(game.CurrentState, "m_musicCue").IsPlaying);
+            Assert.True(TestGame.Field<Cue>(game.CurrentState, "m_musicCue").IsPlaying);
             game.Press(Buttons.B);
             Assert.True(game.titleScreen.mCue.IsPlaying);
-            Assert.True(field<Cue>(game.CurrentState, "m_musicCue").IsStopping || field<Cue>(game.CurrentState, "m_musicCue").IsStopped);
+            Assert.True(TestGame.Field<Cue>(game.CurrentState, "m_musicCue").IsStopping || TestGame.Field<Cue>(game.CurrentState, "m_musicCue").IsStopped);
         }
 
         [Fact]
@@ -120,8 +114,8 @@ namespace lolKitty
             game.numLives = 9;
             game.setLevelIndex(1);
             game.Enter("load_level");
-            Assert.NotNull(field<Texture2D>(game.CurrentState, "m_instructionsTexture"));
-            Assert.NotEqual(Thread.CurrentThread, field<Thread>(game.CurrentState, "m_loadThread"));
+            Assert.NotNull(TestGame.Field<Texture2D>(game.CurrentState, "m_instructionsTexture"));
+            Assert.NotEqual(Thread.CurrentThread, TestGame.Field<Thread>(game.CurrentState, "m_loadThread"));
             Assert.True(game.StepUntilState("playing", 1200));
             Assert.Equal(SceneState.Playing, game.scene.mState);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -47,7 +46,7 @@ namespace lolKitty
             Assert.True(Walk(1, () => gnome.mActive, 300));
             Assert.True(Walk(1, Grounded, 300));
             // It only takes hits in its vulnerable window, 22 s after it wakes.
-            Assert.True(game.StepUntil(() => Field(gnome, "mGnomeState").ToString() == "vulnerable", 1500, false));
+            Assert.True(game.StepUntil(() => TestGame.Field<object>(gnome, "mGnomeState").ToString() == "vulnerable", 1500, false));
             Shoot(gnome, 500);
             // Its box kills the kitty on touch until it has sunk below the floor.
             Assert.True(game.StepUntil(() => gnome.mOriginPosition.Y >= 2880, 600, false));
@@ -90,13 +89,9 @@ namespace lolKitty
 
         static bool Grounded()
         {
-            return (bool)Field(Kitty, "mGrounded");
+            return TestGame.Field<bool>(Kitty, "mGrounded");
         }
 
-        static object Field<T>(T obj, string name)
-        {
-            return typeof(T).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-        }
 
         /// <summary>
         /// Holds the stick toward dir until the condition holds, pressing A when a step stops the
