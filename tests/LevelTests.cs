@@ -30,6 +30,8 @@ namespace lolKitty
         }
 
         [Theory]
+        [InlineData(1, 21)]
+        [InlineData(2, 70)]
         [InlineData(4, 21)]
         [InlineData(5, 69)]
         public void KittyLandsAndWalksToTheFinish(int level, int floorRow)
@@ -95,7 +97,8 @@ namespace lolKitty
 
         /// <summary>
         /// Holds the stick toward dir until the condition holds, pressing A when a step stops the
-        /// kitty and, if asked, firing, letting go of X now and then for the gun to reload. Enemies
+        /// kitty and, if asked, firing on the ground (the gun's kick in the air keeps it off a
+        /// step), letting go of X now and then for the gun to reload. Enemies
         /// on the way kill the kitty more often than its 9 lives allow (level 4's two Jims and
         /// its falling Martins: 20 to 35 times), so the lives are kept up: it respawns and walks on.
         /// </summary>
@@ -107,7 +110,7 @@ namespace lolKitty
                 game.numLives = 9;
                 bool blocked = Grounded() && Kitty.mOriginPosition.X == lastX && i % 2 == 0;
                 lastX = Kitty.mOriginPosition.X;
-                game.SetPad((blocked ? Buttons.A : 0) | (fire && i % 250 < 225 ? Buttons.X : 0), new Vector2(dir, 0));
+                game.SetPad((blocked ? Buttons.A : 0) | (fire && Grounded() && i % 250 < 225 ? Buttons.X : 0), new Vector2(dir, 0));
                 game.Step(1, false);
             }
             game.SetPad(0, Vector2.Zero);
