@@ -41,15 +41,30 @@ namespace lolKitty
         }
 
         [Fact]
-        public void GnomesTriggerIsBelowLevel3sFloorAndItsDeathOpensTheHoleToTheFinish()
+        public void GnomeFallsToTheKittysGunFromLevel3sArenaFloorAndItsDeathOpensTheHoleToTheFinish()
         {
             Land(3, 66);
             EnemyGnome gnome = game.scene.mEnemyList.OfType<EnemyGnome>().Single();
-            Assert.True(Walk(1, () => gnome.mActive, 300));
-            Assert.True(Walk(1, Grounded, 300));
-            // It only takes hits in its vulnerable window, 22 s after it wakes.
-            Assert.True(game.StepUntil(() => TestGame.Field<object>(gnome, "mGnomeState").ToString() == "vulnerable", 1500, false));
-            Shoot(gnome, 500);
+            // Off the garden floor's edge, then straight down onto the arena floor, left of the
+            // Gnome and facing it, through its trigger.
+            Assert.True(Walk(1, () => !Grounded(), 300));
+            Assert.True(game.StepUntil(Grounded, 300, false));
+            Assert.Equal(2700, Kitty.getBoundingRect().Bottom);
+            Assert.True(gnome.mActive);
+            Assert.True(Kitty.getBoundingRect().Right < gnome.getBoundingRect().Left);
+            Assert.Equal(Direction.Right, Kitty.mDirection);
+            // X is held through its vulnerable windows, 22 s after it wakes and every 26 s after
+            // that, and let go between them for the gun to reload. Its gnomes kill the kitty now
+            // and then; it respawns on this spot.
+            Shield shield = TestGame.Field<Shield>(gnome, "mShield");
+            for (int i = 0; i < 8 * 1560 && shield.Functioning(); i++)
+            {
+                game.numLives = 9;
+                game.SetPad(TestGame.Field<object>(gnome, "mGnomeState").ToString() == "vulnerable" ? Buttons.X : 0, Vector2.Zero);
+                game.Step(1, false);
+            }
+            game.SetPad(0, Vector2.Zero);
+            Assert.False(shield.Functioning());
             // Its box kills the kitty on touch until it has sunk below the floor.
             Assert.True(game.StepUntil(() => gnome.mOriginPosition.Y >= 2880, 600, false));
             ExitThenFinish(game.scene.mFriendlyList, 1136);
