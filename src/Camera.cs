@@ -110,7 +110,7 @@ namespace lolKitty
             {
                 distance = (targetPosition - cameraMarginRight);
             }
-            else if ( playerPosition.X > cameraMarginLeft)
+            else if ( targetPosition > cameraMarginLeft)
 			{
                 distance = (targetPosition - cameraMarginLeft); 
             }

@@ -62,6 +62,7 @@ class EnemyGnome : Actor
 
     float mShakeAmt;
     float mShakeTimer;
+    Vector2 mShakeOffset;
 
     int mSubstateCounter;
     float mSubstateTimer;
@@ -491,9 +492,9 @@ class EnemyGnome : Actor
         {
             if(!mProjectileList[i].mAlive)
             {
-                // The index is not stepped back, so the element after a removed one skips its
-                // update this frame.
-                mProjectileList.RemoveAt(i);
+                // The index is stepped back, so the element moved into the removed slot is still
+                // updated this frame.
+                mProjectileList.RemoveAt(i--);
             }
             else
             {
@@ -524,10 +525,11 @@ class EnemyGnome : Actor
 
     void processStates()
     {
-        // Offsets are recomputed from mOriginPosition each frame, which also moves that origin, so
-        // the shake accumulates as a drift; with mShakeAmt 0 the position is unchanged.
-        setPosition(new Vector2(mOriginPosition.X + (float)(Math.Sin(mShakeTimer * 24) * mShakeAmt),
-            mOriginPosition.Y + (float)(Math.Cos(mShakeTimer * 17) * mShakeAmt)));
+        // The last frame's offset is taken back before the new one is added, so the shake moves
+        // around the placed position without drifting; with mShakeAmt 0 it rests there.
+        Vector2 shake = new Vector2((float)(Math.Sin(mShakeTimer * 24) * mShakeAmt), (float)(Math.Cos(mShakeTimer * 17) * mShakeAmt));
+        setPosition(mOriginPosition - mShakeOffset + shake);
+        mShakeOffset = shake;
 
 
         // The spade animation ping-pongs by reversing each time a pass finishes.

@@ -202,7 +202,7 @@ namespace lolKitty {
       else if (mJalranoState == JalranoState.charge) {
         // This clamp keeps the charge from starting to the right of the hover point.
         if (mOriginPosition.X > mHoverPos.X)
-          mOriginPosition.X = mHoverPos.X;
+          setPosition(new Vector2(mHoverPos.X, mOriginPosition.Y));
 
         // The charge moves left at 400 units per second. Y follows the hover point.
         setPosition(new Vector2(mOriginPosition.X + mChargeDir*(400)*(float) gameTime.ElapsedGameTime.TotalSeconds,
@@ -214,7 +214,7 @@ namespace lolKitty {
           mChargeDir = 1;
 
         if (mOriginPosition.X > mHoverPos.X) {
-          mOriginPosition.X = mHoverPos.X;
+          setPosition(new Vector2(mHoverPos.X, mOriginPosition.Y));
           mJalranoState = JalranoState.idle;
           mChargeDir = -1;
         }

@@ -188,12 +188,12 @@ namespace lolKitty
 
         void updateProjectiles(GameTime gameTime)
         {
-            // A removed projectile makes the next one skip its update for a frame.
+            // The index steps back after a removal, so the next projectile is still updated.
             for(int i = 0; i < mProjectileList.Count; i++)
             {
                 if(!mProjectileList[i].mAlive)
                 {
-                    mProjectileList.RemoveAt(i);
+                    mProjectileList.RemoveAt(i--);
                 }
                 else
                 {

@@ -95,14 +95,14 @@ namespace lolKitty
             mShield.hit(1.0f);
             mBloodParticles.mActive = true;
 
+            // Blood follows the hit height. It is switched on only for this frame, because update
+            // turns it off again after drawing.
+            mBloodParticles.mOriginPosition.Y = vector.Y;
+
             if (!mShield.Functioning())
             {
                 death();
             }
-
-            // Blood follows the hit height. It is switched on only for this frame, because update
-            // turns it off again after drawing.
-            mBloodParticles.mOriginPosition.Y = vector.Y;
 
         }
 
@@ -472,7 +472,7 @@ namespace lolKitty
             {
                 if (!mProjectileList[I].mAlive)
                 {
-                    mProjectileList.RemoveAt(I);
+                    mProjectileList.RemoveAt(I--);
                 }
                 else
                 {

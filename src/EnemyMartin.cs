@@ -91,12 +91,12 @@ class EnemyMartin : Actor
     {
         mShield.hit(1);
         mBloodParticles.mActive = true;
+        // Blood appears at the height of the hit; X follows the enemy through setPosition.
+        mBloodParticles.mOriginPosition.Y = vector.Y;
         if (mShield.Functioning() == false)
         {
             death();
         }
-        // Blood appears at the height of the hit; X follows the enemy through setPosition.
-        mBloodParticles.mOriginPosition.Y = vector.Y;
     }
 
     public override Rectangle getBoundingRect()
@@ -229,9 +229,9 @@ class EnemyMartin : Actor
         
         //Sprite
 		processStates();
-		// The sprite updates again here, so the death animation advances twice per frame and the
+		// The sprite updates again here, except in death, whose animation advanced above; the
 		// rez animation also advances on its final frames.
-		mSpriteMartin.update(gameTime);
+		if (mMartinState != MartinState.Death) mSpriteMartin.update(gameTime);
         
         //Particles
         mBloodParticles.update(gameTime);

@@ -113,29 +113,27 @@ namespace lolKitty
 
             // Hits are ignored unless the player overlaps or stands beyond the head, on the side
             // the enemy is facing.
-            if (mScene.mPlayer.getBoundingRect().Right < mAABB_Head.getRect().Left && mDirection == Direction.Left)
+            if (mScene.mPlayer.getBoundingRect().Right < mAABB_Head.getRect().Left && mDirection == Direction.Right)
             {
-                //player is left of the head, so the hit is ignored
+                //player is behind, left of the head, so the hit is ignored
                 return;
             }
 
-            if (mScene.mPlayer.getBoundingRect().Left > mAABB_Head.getRect().Right && mDirection == Direction.Right)
+            if (mScene.mPlayer.getBoundingRect().Left > mAABB_Head.getRect().Right && mDirection == Direction.Left)
             {
-                //player is right of the head, so the hit is ignored
+                //player is behind, right of the head, so the hit is ignored
                 return;
             }
 
             //Shield hit
             mShield.hit(1f);
             mBloodParticles.mActive = true;
+            // The blood is moved to the hit height before death() drops it by 50.
+            mBloodParticles.mOriginPosition.Y = vector.Y;
             if (!mShield.Functioning())
             {
                 death();
             }
-
-            // The blood is moved to the hit height after any death offset is applied, which
-            // overrides the +50 set in death().
-            mBloodParticles.mOriginPosition.Y = vector.Y;
 
         }
 

@@ -86,10 +86,10 @@ namespace lolKitty
             mShield.hit(1f);
             mBloodParticles.mActive = true;
 
+            mBloodParticles.mOriginPosition.Y = vector.Y;
+
             if (mShield.Functioning() == false)
                 death();
-
-            mBloodParticles.mOriginPosition.Y = vector.Y;
         }
 
          
@@ -497,9 +497,9 @@ namespace lolKitty
               {
                   if (mProjectileList[i].mAlive == false)
                   {
-                      // After removal, continue skips the element that moved into index i; it is
-                      // handled next frame.
-                      mProjectileList.RemoveAt(i);
+                      // The index steps back after removal, so the element that moved into index i
+                      // is still updated this frame.
+                      mProjectileList.RemoveAt(i--);
                       continue;
                   }
                   mProjectileList[i].update(gameTime);

@@ -510,7 +510,7 @@ namespace lolKitty
             {
                 if (!mProjectileList[i].mAlive)
                 {
-                    mProjectileList.RemoveAt(i);
+                    mProjectileList.RemoveAt(i--);
                     continue;
                 }
 

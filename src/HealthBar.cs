@@ -43,7 +43,7 @@ namespace lolKitty
             // At amount 0.5 and width 870.4, the full part covers 435 px and the empty part starts
             // 435 px to the right of the bar start.
             sb.Draw(mFullTex,new Rectangle((int)m_pos.X, (int)m_pos.Y, (int)(m_width * m_amt), (int)m_height), new Rectangle(0,0,(int)(mFullTex.Width * m_amt) , mFullTex.Height), Color.White);
-            sb.Draw(mEmptyTex, new Rectangle((int)(m_pos.X + m_width*m_amt), (int)m_pos.Y, (int)(m_width * (1.0f - m_amt)), (int)m_height), new Rectangle((int)(mFullTex.Width * m_amt), 0, (int)(mFullTex.Width * (1.0f - m_amt)), mFullTex.Height), Color.White);
+            sb.Draw(mEmptyTex, new Rectangle((int)(m_pos.X + m_width*m_amt), (int)m_pos.Y, (int)(m_width * (1.0f - m_amt)), (int)m_height), new Rectangle((int)(mEmptyTex.Width * m_amt), 0, (int)(mEmptyTex.Width * (1.0f - m_amt)), mEmptyTex.Height), Color.White);
         }
     }
 }

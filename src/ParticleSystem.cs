@@ -66,9 +66,9 @@ namespace lolKitty
                 mParticleList[i].update(gameTime);
                 if (mParticleList[i].mAlive == false)
                 {
-                    // After removal the next particle shifts into index i and is skipped this
-                    // frame; it is updated on the next one.
-                    mParticleList.Remove(mParticleList[i]);
+                    // After removal the next particle shifts into index i, which is stepped back
+                    // so that particle is updated this frame too.
+                    mParticleList.Remove(mParticleList[i--]);
                 }
             }
             updateParticles(gameTime);

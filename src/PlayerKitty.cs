@@ -30,7 +30,7 @@ namespace lolKitty
     private float mInvincibleLength = 4.0f;
     private float mRayDelta = 0;
     private float mJumpDelta = 0;
-    private float mInvincibleDelta = 0;
+    private float mInvincibleDelta = 4.0f;
 
     private bool mInvincible = true;
     protected bool mGrounded = false;
@@ -210,6 +210,7 @@ namespace lolKitty
       if (mInvincibleDelta < 0)
       {
         mSpriteKat.setColor(Color.White);
+        mSpriteGun.setColor(Color.White);
         mInvincibleDelta = mInvincibleLength;
         mInvincible = false;
       }
@@ -396,9 +397,10 @@ namespace lolKitty
             {
                 mSpriteGun.frameMgr.setFrame(8);
             }
-            // The wind-down sound is restarted on every frame that sits at index 8, not just once.
-            if(mSpriteGun.frameMgr.getCurrentIndex() == 8)
+            // The wind-down sound replaces the spin sound once, on the first frame at index 8.
+            if(mSpriteGun.frameMgr.getCurrentIndex() == 8 && mCueGunSpin.Name != "minigun_winddown")
             {
+                mCueGunSpin.Stop(AudioStopOptions.Immediate);
                 mCueGunSpin = mScene.mAudioMgr.playAndDispose("minigun_winddown");
             }
         }

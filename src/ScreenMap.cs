@@ -208,9 +208,7 @@ namespace lolKitty
                         if (dist < distance)
                         {
                             hit = true;
-                            // The last two values are right and bottom coordinates, not width and
-                            // height.
-                            tileRect = new Rectangle((int)t.index.X * 32 + (int)t.screenIndex.X * 1280, (int)t.index.Y * 30 + (int)t.screenIndex.Y * 720, (int)t.index.X * 32 + (int)t.screenIndex.X * 1280 + 32, (int)t.index.Y * 30 + (int)t.screenIndex.Y * 720 + 30);
+                            tileRect = new Rectangle((int)t.index.X * 32 + (int)t.screenIndex.X * 1280, (int)t.index.Y * 30 + (int)t.screenIndex.Y * 720, 32, 30);
                             distance = dist;
                         }
                     }

@@ -15,7 +15,7 @@ namespace lolKitty
     class StateLoadLevel : State
     {
         private Game1 m_game;
-        private bool m_loaded = false;
+        private volatile bool m_loaded = false;
         private Thread m_loadThread;
         private SpriteBatch m_loadSpinBatch;
         private Texture2D m_loadTex;

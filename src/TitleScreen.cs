@@ -76,11 +76,12 @@ namespace lolKitty
                      return;
              }
 
+            int lastFrame = spriteFG.frameMgr.getCurrentIndex();
             spriteFG.frameMgr.update(gameTime);
 
-            // This fires on every update while frame 12 is showing, so the sound can start more
-            // than once if the frame lasts several updates.
-            if (spriteFG.frameMgr.getCurrentIndex() == 12)
+            // This fires on the update that reaches frame 12, so the sound starts once however
+            // many updates the frame lasts.
+            if (lastFrame != 12 && spriteFG.frameMgr.getCurrentIndex() == 12)
                 mAudio.playAndDispose("intro_elevator");
 
             // Only reached after play() is called, since the foreground starts paused and does not

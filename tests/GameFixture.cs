@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -40,6 +42,18 @@ namespace lolKitty
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Steps until the condition holds and returns the cues of that name that the game started
+        /// on the way; false if the condition still doesn't hold after maxFrames.
+        /// </summary>
+        public bool StepUntil(Func<bool> condition, int maxFrames, string cue, HashSet<Cue> started)
+        {
+            AudioEngine engine = Field<AudioEngine>(audioManager, "m_engine");
+            List<Cue> active = (List<Cue>)typeof(AudioEngine).GetField("ActiveCues", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(engine);
+            List<Cue> before = active.FindAll(c => c.Name == cue);
+            return StepUntil(() => { started.UnionWith(active.FindAll(c => c.Name == cue && !before.Contains(c))); return condition(); }, maxFrames, false);
         }
 
         object stateManager

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Microsoft.Xna.Framework;
@@ -35,7 +36,10 @@ namespace lolKitty
         {
             game.ToMenu(trial: true);
             game.Press(Buttons.A);
-            Assert.True(game.StepUntilState("story_intro"));
+            // The title animation starts the lift's sound once, however long its frame lasts.
+            HashSet<Cue> lift = new HashSet<Cue>();
+            Assert.True(game.StepUntil(() => game.State == "story_intro", 3600, "intro_elevator", lift));
+            Assert.Single(lift);
             game.Press(Buttons.A);
             Assert.True(game.StepUntilState("playing"));
             Assert.Equal(1, game.getLevelIndex());
@@ -118,6 +122,18 @@ namespace lolKitty
             Assert.NotEqual(Thread.CurrentThread, TestGame.Field<Thread>(game.CurrentState, "m_loadThread"));
             Assert.True(game.StepUntilState("playing", 1200));
             Assert.Equal(SceneState.Playing, game.scene.mState);
+        }
+
+        [Fact]
+        public void XSpinsTheGunUpAndLettingGoWindsItDownOnce()
+        {
+            game.Play(1, trial: true);
+            game.SetPad(Buttons.X, Vector2.Zero);
+            game.Step(120);
+            game.SetPad(0, Vector2.Zero);
+            HashSet<Cue> windDown = new HashSet<Cue>();
+            game.StepUntil(() => false, 60, "minigun_winddown", windDown);
+            Assert.Single(windDown);
         }
 
         [Fact]

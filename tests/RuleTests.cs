@@ -190,6 +190,24 @@ namespace lolKitty
         }
 
         [Fact]
+        public void APatTakesHitsFromTheSideItFacesAndNotFromBehind()
+        {
+            game.Play(2, trial: true);
+            // The first Pat faces left, its head on that side.
+            EnemyPat pat = game.scene.mEnemyList.OfType<EnemyPat>().First();
+            Rectangle head = pat.getBoundingRect();
+            int kills = game.scene.mProgress.mKillCount;
+            game.Kitty.mOriginPosition = new Vector2(head.Right + 300, head.Top);
+            game.Step(1, false);
+            pat.defaultResponse(new Vector2(0, head.Center.Y));
+            Assert.Equal(kills, game.scene.mProgress.mKillCount);
+            game.Kitty.mOriginPosition = new Vector2(head.Left - 300, head.Top);
+            game.Step(1, false);
+            pat.defaultResponse(new Vector2(0, head.Center.Y));
+            Assert.Equal(kills + 1, game.scene.mProgress.mKillCount);
+        }
+
+        [Fact]
         public void APatSpitsInternsThatMeltAndAreSpatAgain()
         {
             game.Play(2, trial: true);
