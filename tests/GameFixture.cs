@@ -45,13 +45,12 @@ namespace lolKitty
         }
 
         /// <summary>
-        /// Steps until the condition holds and returns the cues of that name that the game started
-        /// on the way; false if the condition still doesn't hold after maxFrames.
+        /// Steps until the condition holds, adding to started the cues of that name that the game
+        /// starts on the way; false if the condition still doesn't hold after maxFrames.
         /// </summary>
         public bool StepUntil(Func<bool> condition, int maxFrames, string cue, HashSet<Cue> started)
         {
-            AudioEngine engine = Field<AudioEngine>(audioManager, "m_engine");
-            List<Cue> active = (List<Cue>)typeof(AudioEngine).GetField("ActiveCues", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(engine);
+            List<Cue> active = Field<List<Cue>>(Field<AudioEngine>(audioManager, "m_engine"), "ActiveCues");
             List<Cue> before = active.FindAll(c => c.Name == cue);
             return StepUntil(() => { started.UnionWith(active.FindAll(c => c.Name == cue && !before.Contains(c))); return condition(); }, maxFrames, false);
         }
