@@ -54,7 +54,7 @@ namespace lolKitty
         {
             audioArea.Inflate(audioArea.Width / 4, audioArea.Height / 4);
             Rectangle box = getBoundingRect();
-            if (audioArea.Contains((int)box.Center.X, (int)getBoundingRect().Center.Y))
+            if (audioArea.Contains(box.Center.X, getBoundingRect().Center.Y))
             {
                 mAudible = true;
             }

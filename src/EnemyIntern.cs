@@ -153,7 +153,7 @@ class EnemyIntern : Actor
                 if (mScene.mScreenMap.collision(mAABB, ref offSet))
                 {
                     //Moving left or right
-                    if ((float)(Math.Abs(offSet.X)) >= Math.Abs(offSet.Y))
+                    if (Math.Abs(offSet.X) >= Math.Abs(offSet.Y))
                     {
                         setPosition(mOriginPosition + new Vector2(offSet.X, 0));
 

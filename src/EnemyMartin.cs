@@ -185,7 +185,7 @@ class EnemyMartin : Actor
                 if (mScene.mScreenMap.collision(mAABB, ref offSet))
                 {
                     //Moving left or right
-                    if ((float)(Math.Abs(offSet.X)) >= Math.Abs(offSet.Y))
+                    if (Math.Abs(offSet.X) >= Math.Abs(offSet.Y))
                     {
                         setPosition(mOriginPosition + new Vector2(offSet.X, 0));
 						
@@ -204,7 +204,7 @@ class EnemyMartin : Actor
 					
 
                     }
-                    else if ((float)(Math.Abs(offSet.X)) <=  Math.Abs(offSet.Y))
+                    else if (Math.Abs(offSet.X) <=  Math.Abs(offSet.Y))
                     {
                         setPosition(mOriginPosition + new Vector2(0, offSet.Y));
                         // A negative Y offset pushes the enemy up, so it is standing on the floor

@@ -292,11 +292,6 @@ namespace lolKitty
 
             else if(mVelocity.X != 3 && mVelocity.X != -3)
             { 
-                int playerX,enemyX;
-                playerX = mScene.mPlayer.getBoundingRect().Center.X;
-                enemyX = getBoundingRect().Center.X;
-                
-
                 if (mVelocity.X < 0)
                     mVelocity.X = 3;
                 else

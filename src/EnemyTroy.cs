@@ -85,7 +85,7 @@ namespace lolKitty
             // 1350 hits are needed to kill the boss; each qualifying hit costs one.
             mShield = new Shield(1350);
 
-            mSpriteDesk.loadSpriteMap((SpriteMap)mScene.mSpriteReg.get(SpriteModel.troysDesk));
+            mSpriteDesk.loadSpriteMap(mScene.mSpriteReg.get(SpriteModel.troysDesk));
             Vector2 deskPos = mOriginPosition + new Vector2(0, 424);
             mSpriteDesk.setOrigin(deskPos);
             mSpriteDesk.frameMgr.stop();
@@ -95,7 +95,7 @@ namespace lolKitty
             mSpriteTroy.setOrigin(mOriginPosition);
             mSpriteTroy.setLocalPositions(new Vector2(0, 0), new Vector2(-180, 0));
             mSpriteTroy.frameMgr.setRepeat(true);
-            mSpriteTroy.loadSpriteMap((SpriteMap)mScene.mSpriteReg.get(SpriteModel.troyIdle));
+            mSpriteTroy.loadSpriteMap(mScene.mSpriteReg.get(SpriteModel.troyIdle));
 
             mBloodParticles = new Blood(mOriginPosition, new Vector2(64, -57), new Vector2(260, -57), .05f, 1f, 200, scene);
             mDecalParticles = new TileDecal(mOriginPosition, new Vector2(64, -57), new Vector2(260, -57), .05f, 1f, 200, scene);
@@ -257,7 +257,7 @@ namespace lolKitty
 
             if (mTroyState == TroyState.idle)
             {
-                mSpriteTroy.loadSpriteMap((SpriteMap)mScene.mSpriteReg.get(SpriteModel.troyAttack));
+                mSpriteTroy.loadSpriteMap(mScene.mSpriteReg.get(SpriteModel.troyAttack));
                 mSpriteTroy.frameMgr.play();
                 mSpriteTroy.frameMgr.setRepeat(false);
                 mTroyState = TroyState.attacking;
@@ -389,7 +389,7 @@ namespace lolKitty
 
             if(mTroyState == TroyState.initIdle)
             {
-                mSpriteTroy.loadSpriteMap((SpriteMap)mScene.mSpriteReg.get(SpriteModel.troyIdle));
+                mSpriteTroy.loadSpriteMap(mScene.mSpriteReg.get(SpriteModel.troyIdle));
                 mSpriteTroy.frameMgr.setRepeat(true);
                 mTroyState = TroyState.idle;
                 mAttackDelta = 0;
@@ -534,7 +534,7 @@ namespace lolKitty
             {
                 mScene.mProgress.mKillCount++;
                 mTroyState = TroyState.Death;
-                mSpriteTroy.loadSpriteMap((SpriteMap)mScene.mSpriteReg.get(SpriteModel.troyDeath));
+                mSpriteTroy.loadSpriteMap(mScene.mSpriteReg.get(SpriteModel.troyDeath));
                 mSpriteTroy.frameMgr.setRepeat(false);
                 mSpriteTroy.frameMgr.play();
 

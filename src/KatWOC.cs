@@ -24,7 +24,7 @@ namespace lolKitty
             mSpriteKat.setOrigin(mOriginPosition);
             mSpriteKat.setLocalPositions(new Vector2(0, 0), new Vector2(0, 0));
             mSpriteKat.frameMgr.setRepeat(true);
-            mSpriteKat.loadSpriteMap((SpriteMap)mScene.mSpriteReg.get(SpriteModel.katWOC));
+            mSpriteKat.loadSpriteMap(mScene.mSpriteReg.get(SpriteModel.katWOC));
             // 3 frames per second with repeat, so the idle loop plays slowly and forever.
             mSpriteKat.frameMgr.setFPS(3);
         }

@@ -30,7 +30,7 @@ namespace lolKitty
             Vector2 position = new Vector2(leftX, positionY + 520f);
             // Spacing is (rightX − leftX) / 20, so the last gnome is placed one interval short of
             // rightX; for example, 0..1000 gives gnomes at 0, 50, …, 950.
-            float interval = (float)(rightX - leftX) / (float)sNumGnomes;            
+            float interval = (rightX - leftX) / sNumGnomes;            
             for (int i = 0; i < sNumGnomes; i++)
             {
                 mMexicanGnomeList.Add(new MexicanGnome(position, scene));

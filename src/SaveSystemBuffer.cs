@@ -26,8 +26,7 @@ namespace lolKitty
         public MemoryStream toMemoryStream()
         {
             // A read-only stream over only the valid bytes.
-            var datams = new MemoryStream(m_data, 0, (int)m_dataLen, false);
-            return datams;
+            return new MemoryStream(m_data, 0, (int)m_dataLen, false);
         }
     }
 }

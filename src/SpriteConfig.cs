@@ -360,10 +360,9 @@ content.Load<Texture2D>("sprite/TroyAttack_39-40_680x668"),}, 41, 680, 668, new 
         {
             // The level number picks which single collectable animation is registered. Levels 1 to
             // 6 are handled.
-            int loadIndex = levelIndex;
             // Any value outside 1 to 6 matches no case, so no collectable is registered and only
             // the pickup below is added.
-            switch(loadIndex)
+            switch(levelIndex)
             {
                 // Slice Of Cake
                 case 1:
@@ -413,9 +412,8 @@ content.Load<Texture2D>("sprite/TroyAttack_39-40_680x668"),}, 41, 680, 668, new 
         {
             // The level number picks which bonus cat animation is registered. Levels 1 to 6 are
             // handled.
-            int loadIndex = levelIndex;
             // No default case, so any other value registers nothing and the call has no effect.
-            switch (loadIndex)
+            switch (levelIndex)
             {
                 // Prossykat
                 case 1:

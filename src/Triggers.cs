@@ -28,7 +28,7 @@ namespace lolKitty
             : base(scene)
         {
             mRectArea = rect;
-            mOriginPosition = new Vector2((float)rect.X, (float)rect.Y);
+            mOriginPosition = new Vector2(rect.X, rect.Y);
             texture = scene.mContent.Load<Texture2D>("image/trigger");
 
 
