@@ -138,9 +138,8 @@ namespace lolKitty {
       if (mJalranoState == JalranoState.idle) {
         mIdleDelta += (float) gameTime.ElapsedGameTime.TotalSeconds;
         if (mIdleDelta > sIdleLength) {
-          // Next(0, 8) yields 0 to 7. Values that match no branch below still run the timer and go
-          // back to idle.
-          mJalranoAttack = (JalranoAttackMode) sRandom.Next(0, 8);
+          // Next(0, MAX) yields 0 to 7, one value per attack mode.
+          mJalranoAttack = (JalranoAttackMode) sRandom.Next(0, (int)JalranoAttackMode.MAX);
           mAttackDelta = 0.0f;
           mJalranoState = JalranoState.attack;
         }

@@ -96,7 +96,7 @@ namespace lolKitty
 
             Components.Add(inputRegister);
 
-            graphics.PreferredBackBufferWidth = 1280;
+            graphics.PreferredBackBufferWidth = GRAPHICS_WIDTH;
             graphics.PreferredBackBufferHeight = 720;
             graphics.IsFullScreen = true;
 

@@ -14,8 +14,7 @@ namespace lolKitty
   class PlayerKitty : Actor
   {
     /// <summary>
-    /// One clip is 200 rounds. The same constant also scales horizontal movement in
-    /// calcNewPosition, so changing it changes walk speed too.
+    /// One clip is 200 rounds.
     /// </summary>
     private const float mAmmoClipCapacity = 200;
     private Random mRandomizer = new Random();
@@ -347,9 +346,9 @@ namespace lolKitty
         }
       }
 
-      // X is scaled by the clip size (200) and Y by 100. For example, speed 1.5 at 60 fps moves 5
+      // X is scaled by 200 and Y by 100. For example, speed 1.5 at 60 fps moves 5
       // px per frame horizontally.
-      setPosition(new Vector2(  mOriginPosition.X + mVelocity.X * mAmmoClipCapacity * (float)gameTime.ElapsedGameTime.TotalSeconds,
+      setPosition(new Vector2(  mOriginPosition.X + mVelocity.X * 200 * (float)gameTime.ElapsedGameTime.TotalSeconds,
                                 mOriginPosition.Y + mVelocity.Y * 100 * (float)gameTime.ElapsedGameTime.TotalSeconds));
     }
 

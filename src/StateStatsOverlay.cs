@@ -36,7 +36,7 @@ namespace lolKitty
             // m_timer counts down from 2 to 0, so the offset is 1280 × (t/2)³. At t = 2 the panels
             // are a full screen width away; at t = 1 the offset is 160; at t = 0 it is 0. The
             // cubic curve makes the panels slow down as they settle.
-            float buffer = (1280f) * (float)Math.Pow(m_timer / 2f, 3f);
+            float buffer = Game1.GRAPHICS_WIDTH * (float)Math.Pow(m_timer / 2f, 3f);
 
             m_game.guiSpriteBatch.Begin();
 
