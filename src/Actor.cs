@@ -21,7 +21,7 @@ namespace lolKitty
         public abstract void draw(SpriteBatch spriteBatch);
         public abstract void update(GameTime gameTime);
         public abstract Rectangle getBoundingRect();
-        public abstract void defaultResponse(Vector2 vector);
+        public abstract void defaultResponse(Vector2 hitPosition);
 
         public Actor(Scene scene)
         {

@@ -27,7 +27,7 @@ namespace lolKitty
             mAABB = new AABB(new Vector2(position.X, position.Y), 32, 30, new Vector2(), new Vector2(), Direction.Left);
         }
 
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
         }
 

@@ -11,7 +11,7 @@ namespace lolKitty
 		SpriteModel m_burst;
 		public DirectionalProjectile(Vector2 position,
 							   Direction direction,
-                               Vector2 moveDir,
+                               Vector2 velocity,
 							   Scene scene,
                                SpriteModel spriteModel,
                                SpriteModel burst)
@@ -38,9 +38,9 @@ namespace lolKitty
 			mSpriteProjectile.loadSpriteMap( mScene.mSpriteReg.get(spriteModel) );
 			
 
-            // moveDir is used as the velocity exactly as given. calculatePosition is empty, so it
+            // velocity is used exactly as given. calculatePosition is empty, so it
             // never changes.
-            mVelocity = moveDir;
+            mVelocity = velocity;
 		}
 
 		public override void calculatePosition(Microsoft.Xna.Framework.GameTime gameTime)

@@ -34,7 +34,7 @@ class EastFace : EnemyJalranoFace
         mBloodParticles.setLocalPositions(new Vector2(0,0), new Vector2(120,140));
     }
 
-    public override void createProjectile(float q)
+    public override void createProjectile(float burstFraction)
     {
         if(!mRoaring)
         {

@@ -161,7 +161,7 @@ class EnemyGnome : Actor
         }
     }
 
-    public override void defaultResponse(Vector2 vector)
+    public override void defaultResponse(Vector2 hitPosition)
     {
         // Hits outside the vulnerable window only spawn decals and never reduce the shield.
         if(mGnomeState == GnomeState.vulnerable)
@@ -190,8 +190,8 @@ class EnemyGnome : Actor
             mScene.mTriggerList.Add(new TriggerFinishLevel(new Rectangle(1028, 2800, 192, 100), mScene, true));
         }
         // Particles spawn at the hit height; X follows the boss in setPosition.
-        mBloodParticles.mOriginPosition.Y = vector.Y;
-        mDecalParticles.mOriginPosition.Y = vector.Y;
+        mBloodParticles.mOriginPosition.Y = hitPosition.Y;
+        mDecalParticles.mOriginPosition.Y = hitPosition.Y;
     }
 
     public override Rectangle getBoundingRect()

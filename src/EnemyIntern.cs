@@ -86,7 +86,7 @@ class EnemyIntern : Actor
     /// <summary>
     /// Each hit costs one shield point; with a shield of 10, the 10th hit calls death.
     /// </summary>
-    public override void defaultResponse(Vector2 vector)
+    public override void defaultResponse(Vector2 hitPosition)
     {
         mShield.hit(1);
         mBloodParticles.mActive = true;
@@ -95,7 +95,7 @@ class EnemyIntern : Actor
             death();
         }
         // Blood appears at the height of the hit; X follows the enemy through setPosition.
-        mBloodParticles.mOriginPosition.Y = vector.Y;
+        mBloodParticles.mOriginPosition.Y = hitPosition.Y;
     }
 
     public override Rectangle getBoundingRect()

@@ -78,7 +78,7 @@ namespace lolKitty {
     /// <summary>
     /// Every hit costs one energy point and turns on blood particles on all four faces.
     /// </summary>
-    public override void defaultResponse(Vector2 vector) {
+    public override void defaultResponse(Vector2 hitPosition) {
       mShield.hit(1);
 
       mWestFace.mBloodParticles.mActive = true;

@@ -55,10 +55,10 @@ namespace lolKitty
             mProjectileList = new List<Projectile>();
         }
 
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
             // Damage goes to the parent boss; the face's own shield is never hit.
-            mJalrano.defaultResponse(vector);
+            mJalrano.defaultResponse(hitPosition);
         }
 
         public override Rectangle getBoundingRect()
@@ -134,7 +134,7 @@ namespace lolKitty
             mIsAttacking = true;
         }
 
-        public abstract void createProjectile(float q);
+        public abstract void createProjectile(float burstFraction);
 
         protected bool mRoaring;
 
@@ -162,7 +162,7 @@ namespace lolKitty
                 {
                     if(mProjectileCounter < mMaxProjectiles)
                     {
-                        // q runs from 0 up to just under 1, e.g. 0, 0.2 … 0.8 with 5 shots.
+                        // burstFraction runs from 0 up to just under 1, e.g. 0, 0.2 … 0.8 with 5 shots.
                         createProjectile(mProjectileCounter/mMaxProjectiles);
                         mProjectileCounter ++;
 

@@ -88,7 +88,7 @@ namespace lolKitty
         }
 
         // default response
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
 
             // Each hit removes 1 from a 100-point shield.
@@ -97,7 +97,7 @@ namespace lolKitty
 
             // Blood follows the hit height. It is switched on only for this frame, because update
             // turns it off again after drawing.
-            mBloodParticles.mOriginPosition.Y = vector.Y;
+            mBloodParticles.mOriginPosition.Y = hitPosition.Y;
 
             if (!mShield.Functioning())
             {
@@ -215,7 +215,7 @@ namespace lolKitty
                 if (mAABB.getRect().Intersects(mScene.mPlayer.getBoundingRect()))
                 {
 
-                    // Touching Jim always hurts the player. The vector passed is empty.
+                    // Touching Jim always hurts the player. The hit position passed is empty.
                     mScene.mPlayer.defaultResponse(new Vector2());
 
 

@@ -87,12 +87,12 @@ class EnemyMartin : Actor
     /// <summary>
     /// Each hit costs one shield point; with a shield of 25, the 25th hit calls death.
     /// </summary>
-    public override void defaultResponse(Vector2 vector)
+    public override void defaultResponse(Vector2 hitPosition)
     {
         mShield.hit(1);
         mBloodParticles.mActive = true;
         // Blood appears at the height of the hit; X follows the enemy through setPosition.
-        mBloodParticles.mOriginPosition.Y = vector.Y;
+        mBloodParticles.mOriginPosition.Y = hitPosition.Y;
         if (mShield.Functioning() == false)
         {
             death();

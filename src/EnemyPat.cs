@@ -108,7 +108,7 @@ namespace lolKitty
             }
         }
 
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
 
             // Hits are ignored unless the player overlaps or stands beyond the head, on the side
@@ -129,7 +129,7 @@ namespace lolKitty
             mShield.hit(1f);
             mBloodParticles.mActive = true;
             // The blood is moved to the hit height before death() drops it by 50.
-            mBloodParticles.mOriginPosition.Y = vector.Y;
+            mBloodParticles.mOriginPosition.Y = hitPosition.Y;
             if (!mShield.Functioning())
             {
                 death();

@@ -81,12 +81,12 @@ namespace lolKitty
         /// Each hit takes 1 from a 400 shield and turns on blood at the hit height for this frame
         /// only; update switches it off again.
         /// </summary>
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
             mShield.hit(1f);
             mBloodParticles.mActive = true;
 
-            mBloodParticles.mOriginPosition.Y = vector.Y;
+            mBloodParticles.mOriginPosition.Y = hitPosition.Y;
 
             if (mShield.Functioning() == false)
                 death();

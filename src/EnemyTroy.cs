@@ -115,7 +115,7 @@ namespace lolKitty
         /// the current facing. Hits from the other side leave tile decals at the hit height instead
         /// of blood.
         /// </summary>
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
             if (mDirection == Direction.Left)
             {
@@ -148,10 +148,10 @@ namespace lolKitty
             if (!mBloodParticles.mActive)
             {
                 mDecalParticles.mActive = true;
-                mDecalParticles.mOriginPosition.Y = vector.Y;
+                mDecalParticles.mOriginPosition.Y = hitPosition.Y;
             }
             else
-            mBloodParticles.mOriginPosition.Y = vector.Y;
+            mBloodParticles.mOriginPosition.Y = hitPosition.Y;
         }
         
 

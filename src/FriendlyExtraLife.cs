@@ -28,7 +28,7 @@ namespace lolKitty
             mAABB = new AABB(new Vector2(0, 0), 64, 64, new Vector2(0, 0), new Vector2(0, 0), mDirection);
         }
 
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
         }
 

@@ -33,7 +33,7 @@ namespace lolKitty {
       mGlitchTexture = mScene.mContent.Load<Texture2D>("image/Glitch_2048x192");
     }
 
-    public override void defaultResponse(Vector2 vector) {}
+    public override void defaultResponse(Vector2 hitPosition) {}
 
     public override Rectangle getBoundingRect() {
       return mAABB.getRect();

@@ -50,7 +50,7 @@ namespace lolKitty
         }
 
 
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
             
         }

@@ -28,7 +28,7 @@ namespace lolKitty
             mSprite.draw(spriteBatch);
         }
 
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
         }
 

@@ -27,7 +27,7 @@ class NorthFace : EnemyJalranoFace
         mBloodParticles.setLocalPositions(new Vector2(0,0), new Vector2(100,30));
     }
 
-    public override void createProjectile(float q)
+    public override void createProjectile(float burstFraction)
     {
         if(!mRoaring)
         {

@@ -38,7 +38,7 @@ namespace lolKitty
             return mParticleList.Count();
         }
 
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
             throw new NotSupportedException();
         }

@@ -146,7 +146,7 @@ namespace lolKitty
     /// <summary>
     /// Any contact while not invincible kills the kitty. death() itself ignores repeat calls.
     /// </summary>
-    public override void defaultResponse(Vector2 vector)
+    public override void defaultResponse(Vector2 hitPosition)
     {
       if (!mInvincible)
       {

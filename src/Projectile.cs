@@ -27,7 +27,7 @@ namespace lolKitty
             mDirection = direction;
             mLifeDelta = 0f;
         }
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
             return;
         }

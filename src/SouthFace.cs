@@ -21,13 +21,13 @@ class SouthFace : EnemyJalranoFace
 
         mIdleDuration = 2f;
         mAttackPauseDuration = 0.15f;
-        // mMaxProjectiles is a float so q = counter / max divides as floats.
+        // mMaxProjectiles is a float so burstFraction = counter / max divides as floats.
         mMaxProjectiles = 5f;
 
         mBloodParticles.setLocalPositions(new Vector2(0,0), new Vector2(125,80));
     }
 
-    public override void createProjectile(float q)
+    public override void createProjectile(float burstFraction)
     {
         if(!mRoaring)
         {

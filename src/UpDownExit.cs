@@ -32,7 +32,7 @@ namespace lolKitty
             spriteBatch.Draw(mTexture, mOriginPosition, Color.White);
         }
 
-        public override void defaultResponse(Vector2 vector)
+        public override void defaultResponse(Vector2 hitPosition)
         {
         }
 

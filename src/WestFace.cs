@@ -25,7 +25,7 @@ class WestFace : EnemyJalranoFace
         mBloodParticles.setLocalPositions(new Vector2(0,0), new Vector2(40,100));
     }
 
-    public override void createProjectile(float q)
+    public override void createProjectile(float burstFraction)
     {
         if(!mRoaring)
         {
