@@ -98,21 +98,21 @@ namespace lolKitty
 				}
 			}
 
-			float cameraMarginRight = position.X + marginWidth;
-			float cameraMarginLeft = (position.X + viewport.Width) - marginWidth;
+			float cameraMarginLeft = position.X + marginWidth;
+			float cameraMarginRight = (position.X + viewport.Width) - marginWidth;
 
             float cameraMarginUp = position.Y + marginHeight;
             float cameraMarginDown = (position.Y + viewport.Height) - marginHeight;
 
             float distance = 0.0f;
 
-            if (targetPosition < cameraMarginRight)
+            if (targetPosition < cameraMarginLeft)
             {
-                distance = (targetPosition - cameraMarginRight);
+                distance = (targetPosition - cameraMarginLeft);
             }
-            else if ( targetPosition > cameraMarginLeft)
+            else if ( targetPosition > cameraMarginRight)
 			{
-                distance = (targetPosition - cameraMarginLeft); 
+                distance = (targetPosition - cameraMarginRight); 
             }
 
             // With a level of 100 tiles of 32 px on an 800 px viewport, the right bound is 3200 -

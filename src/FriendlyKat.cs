@@ -11,8 +11,8 @@ namespace lolKitty {
   abstract class FriendlyKat : Actor {
     protected Vector2 mVelocity = new Vector2();
     private bool mCollected;
+    private float mIdleDelta;
     private float mGlitchDelta;
-    private float mPauseDelta;
     private float mSampleDelta;
     private float mIdleDuration;
     private Texture2D mGlitchTexture;
@@ -22,7 +22,7 @@ namespace lolKitty {
     protected AABB mAABB;
     private KatState mKatState;
     private float mSampleDuration = 0.01f;
-    private float mPauseDuration = 0.2f;
+    private float mGlitchDuration = 0.2f;
 
     public abstract void calculatePosition(GameTime gameTime);
 
@@ -68,9 +68,9 @@ namespace lolKitty {
 
       mSpriteKat.update(gameTime);
 
-      mGlitchDelta += (float) gameTime.ElapsedGameTime.TotalSeconds;
+      mIdleDelta += (float) gameTime.ElapsedGameTime.TotalSeconds;
       // mIdleDuration starts at 0, so the first glitch begins on the first frame.
-      if (mGlitchDelta > mIdleDuration) {
+      if (mIdleDelta > mIdleDuration) {
         if (mKatState != KatState.glitched) {
           mKatState = KatState.glitched;
         }
@@ -89,13 +89,13 @@ namespace lolKitty {
           mSampleDelta = 0.0f;
         }
 
-        mPauseDelta += (float) gameTime.ElapsedGameTime.TotalSeconds;
+        mGlitchDelta += (float) gameTime.ElapsedGameTime.TotalSeconds;
         // A glitch lasts 0.2 seconds. After that, idle lasts a random whole number of seconds from
         // 0 to 3, and the sprite flips.
-        if (mPauseDelta > mPauseDuration) {
+        if (mGlitchDelta > mGlitchDuration) {
           mKatState = KatState.idle;
-          mPauseDelta = 0;
           mGlitchDelta = 0;
+          mIdleDelta = 0;
           mIdleDuration = mScene.mRandomizer.Next(0, 4);
 
           mSpriteKat.flip();
