@@ -167,21 +167,21 @@ namespace lolKitty
         /// <returns></returns>
         public bool isHeld(Buttons button)
         {
-            bool pressed = false;
+            bool held = false;
 
             if (m_currentPad == -1)
             {
                 for (int i = 0; i < myGamePad.Length; i++)
                 {
-                    pressed |= myGamePad[i].isHeld(button);
+                    held |= myGamePad[i].isHeld(button);
                 }
             }
             else
             {
-                pressed = myGamePad[m_currentPad].isHeld(button);
+                held = myGamePad[m_currentPad].isHeld(button);
             }
 
-            return pressed;
+            return held;
         }
 
         /// <summary>

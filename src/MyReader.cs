@@ -179,7 +179,7 @@ namespace lolKitty {
     }
 
     public List<Vector2> getCollectablePositions(string filename) {
-      Vector2 levelIndex = new Vector2();
+      Vector2 screenIndex = new Vector2();
       Vector2 tileIndex = new Vector2();
 
       List<Vector2> tileCollection = new List<Vector2>();
@@ -190,15 +190,15 @@ namespace lolKitty {
         switch (reader.NodeType) {
           case XmlNodeType.Element:
             if (reader.Name == "screenRef") {
-              levelIndex.X = Convert.ToInt32(reader.GetAttribute("X"));
-              levelIndex.Y = Convert.ToInt32(reader.GetAttribute("Y"));
+              screenIndex.X = Convert.ToInt32(reader.GetAttribute("X"));
+              screenIndex.Y = Convert.ToInt32(reader.GetAttribute("Y"));
             }
             if (reader.Name == "tileRef") {
               tileIndex.X = Convert.ToInt32(reader.GetAttribute("X"));
               tileIndex.Y = Convert.ToInt32(reader.GetAttribute("Y"));
               // Converts to world pixels using 32 by 30 tiles and 1280 by 720 screens. For
               // example, tile (2,3) on screen (1,0) becomes (1344, 90).
-              tileCollection.Add(new Vector2(tileIndex.X*32.0f + levelIndex.X*1280.0f, tileIndex.Y*30.0f + levelIndex.Y*720.0f));
+              tileCollection.Add(new Vector2(tileIndex.X*32.0f + screenIndex.X*1280.0f, tileIndex.Y*30.0f + screenIndex.Y*720.0f));
             }
             break;
         }

@@ -103,9 +103,9 @@ namespace lolKitty
                     string fpath = Path.Combine(container.Path, filename);
                     using (FileStream fs = File.Create(fpath))
                     {
-                        var bf = new BinaryWriter(fs);
+                        var writer = new BinaryWriter(fs);
                         // Only the valid length is written, not the spare capacity of the buffer.
-                        bf.Write(buffer.m_data, 0, (int)buffer.m_dataLen);
+                        writer.Write(buffer.m_data, 0, (int)buffer.m_dataLen);
                     }
                     return true;
                 }
@@ -142,12 +142,12 @@ namespace lolKitty
                     {
                         using (FileStream fs = File.Open(fpath, FileMode.Open))
                         {
-                            var bf = new BinaryReader(fs);
+                            var reader = new BinaryReader(fs);
                             SaveSystemBuffer buffer = new SaveSystemBuffer();
                             buffer.m_data = new byte[fs.Length];
                             buffer.m_dataLen = fs.Length;
                             // One Read call is assumed to fill the whole file.
-                            bf.Read(buffer.m_data, 0, (int)fs.Length);
+                            reader.Read(buffer.m_data, 0, (int)fs.Length);
                             return buffer;
                         }
                     }

@@ -50,7 +50,7 @@ namespace lolKitty
 
         int mIndex;
 
-        public Scene(Game1 game, InputState mInputState, int levelIndex, AudioManager audioManager)
+        public Scene(Game1 game, InputState inputState, int levelIndex, AudioManager audioManager)
         {
             mDrawTextCoords = true;
             mGame = game;
@@ -64,7 +64,7 @@ namespace lolKitty
             mAudioMgr = audioManager;
             mSpriteBatch = new SpriteBatch(game.GraphicsDevice);
             mContent = game.Content;
-            mInput = mInputState;
+            mInput = inputState;
             mSpriteReg = new SpriteMapRegister();
             mState = SceneState.Playing;
             mScreenMap = new ScreenMap();

@@ -33,7 +33,7 @@ namespace lolKitty
         /// Same size setup as the constructor, but takes layers that were already built instead of
         /// making empty ones.
         /// </summary>
-        internal void Initialize(Vector2 levelSizeMaps, Vector2 tilemapSizeTiles, Vector2 tilePixelSize, TileMap[,] layer2, TileMap[,] layer3, TileMap[,] layer4)
+        internal void Initialize(Vector2 levelSizeMaps, Vector2 tilemapSizeTiles, Vector2 tilePixelSize, TileMap[,] backgroundLayer, TileMap[,] playingfieldLayer, TileMap[,] foregroundLayer)
         {
             //Tiles setup
             tile_pxSize = tilePixelSize;
@@ -47,9 +47,9 @@ namespace lolKitty
             level_tileSize = level_mapSize * tilemap_tileSize;
             level_pxSize = level_tileSize * tile_pxSize;
 
-            tileLayerBackground = layer2;
-            tileLayerPlayingfield = layer3;
-            tileLayerForeground = layer4;
+            tileLayerBackground = backgroundLayer;
+            tileLayerPlayingfield = playingfieldLayer;
+            tileLayerForeground = foregroundLayer;
         }
 
         internal ScreenMap(Vector2 levelSizeMaps, Vector2 tilemapSizeTiles, Vector2 tilePixelSize)
@@ -235,21 +235,21 @@ namespace lolKitty
             for (int i = 0; i < searchList.Count; i++)
             {
                 //Find the depth and then the shortest correction vector
-                Rectangle Collision1 = new Rectangle((int)(searchList[i].screenIndex.X * 1280) + (int)(searchList[i].index.X * 32), (int)(searchList[i].screenIndex.Y * 720) + (int)(searchList[i].index.Y * 30), 32, 30);
-                Rectangle Collision2 = new Rectangle((int)correction.X, (int)correction.Y, aabb.getWidth(), aabb.getHeight());
+                Rectangle tileRect = new Rectangle((int)(searchList[i].screenIndex.X * 1280) + (int)(searchList[i].index.X * 32), (int)(searchList[i].screenIndex.Y * 720) + (int)(searchList[i].index.Y * 30), 32, 30);
+                Rectangle boxRect = new Rectangle((int)correction.X, (int)correction.Y, aabb.getWidth(), aabb.getHeight());
 
-                Vector2 depth = Utility.Utility.GetIntersectionDepth(Collision2, Collision1);
+                Vector2 depth = Utility.Utility.GetIntersectionDepth(boxRect, tileRect);
                 if (depth != Vector2.Zero)
                 {
                     hit = true;
                     // On equal overlap on both axes no correction is made for that tile.
                     if (Math.Abs(depth.X) < Math.Abs(depth.Y))
                     {
-                        correction.X = (Collision2.X) + depth.X;                     
+                        correction.X = (boxRect.X) + depth.X;                     
                     }
                     else if (Math.Abs(depth.X) > Math.Abs(depth.Y))
                     {
-                        correction.Y = (Collision2.Y) + depth.Y;
+                        correction.Y = (boxRect.Y) + depth.Y;
                     }
                 }
             }

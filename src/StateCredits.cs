@@ -49,12 +49,12 @@ Recorded by user 'SoundGatherer', Sourced From www.freesound.org
 
             m_game.guiSpriteBatch.Begin();
 
-            var pFont = m_game.fontRegister["main"];
-            var pFont2 = m_game.fontRegister["small"];
+            var mainFont = m_game.fontRegister["main"];
+            var smallFont = m_game.fontRegister["small"];
 
-            m_game.guiSpriteBatch.DrawString(pFont, s_credits, new Vector2(300, 64), Color.White);
+            m_game.guiSpriteBatch.DrawString(mainFont, s_credits, new Vector2(300, 64), Color.White);
 
-            m_game.guiSpriteBatch.DrawString(pFont2, s_attribution, new Vector2(300, 520), Color.White);
+            m_game.guiSpriteBatch.DrawString(smallFont, s_attribution, new Vector2(300, 520), Color.White);
                        
             m_game.guiSpriteBatch.End();
         }

@@ -36,30 +36,30 @@ namespace lolKitty
             // m_timer counts down from 2 to 0, so the offset is 1280 × (t/2)³. At t = 2 the panels
             // are a full screen width away; at t = 1 the offset is 160; at t = 0 it is 0. The
             // cubic curve makes the panels slow down as they settle.
-            float buffer = Game1.GRAPHICS_WIDTH * (float)Math.Pow(m_timer / 2f, 3f);
+            float slideOffset = Game1.GRAPHICS_WIDTH * (float)Math.Pow(m_timer / 2f, 3f);
 
             m_game.guiSpriteBatch.Begin();
 
             // The left panel comes in from the left, the right one from the right, and the bottom
             // panel and all the text rise from below.
-            m_game.guiSpriteBatch.Draw(m_statsLeft, new Vector2(0 - buffer, 36), Color.White);
-            m_game.guiSpriteBatch.Draw(m_statsRight, new Vector2(0 + buffer, 36), Color.White);
-            m_game.guiSpriteBatch.Draw(m_statsBot, new Vector2(0, 0 + buffer + 36), Color.White);
+            m_game.guiSpriteBatch.Draw(m_statsLeft, new Vector2(0 - slideOffset, 36), Color.White);
+            m_game.guiSpriteBatch.Draw(m_statsRight, new Vector2(0 + slideOffset, 36), Color.White);
+            m_game.guiSpriteBatch.Draw(m_statsBot, new Vector2(0, 0 + slideOffset + 36), Color.White);
 
-            m_game.guiSpriteBatch.DrawString(font, "Collectables Consumed: " + m_game.scene.mProgress.mTotalCollectablesFound + "/" + m_game.scene.mCollectables.getTotal(), new Vector2(300, 0 + buffer + 230), Color.White);
+            m_game.guiSpriteBatch.DrawString(font, "Collectables Consumed: " + m_game.scene.mProgress.mTotalCollectablesFound + "/" + m_game.scene.mCollectables.getTotal(), new Vector2(300, 0 + slideOffset + 230), Color.White);
 
             if (m_game.scene.mProgress.mSecretFound == true)
             {            
-                m_game.guiSpriteBatch.DrawString(font, "Secrets Found : 1/1 MEOW", new Vector2(300, 0 + buffer + 330), Color.White);
+                m_game.guiSpriteBatch.DrawString(font, "Secrets Found : 1/1 MEOW", new Vector2(300, 0 + slideOffset + 330), Color.White);
             }
 
             else
             {
-                m_game.guiSpriteBatch.DrawString(font, "Secrets Found : 0/1", new Vector2(300, 0 + buffer + 330), Color.White);
+                m_game.guiSpriteBatch.DrawString(font, "Secrets Found : 0/1", new Vector2(300, 0 + slideOffset + 330), Color.White);
             }
 
-            m_game.guiSpriteBatch.DrawString(font, "Tangos Neutralised: " + m_game.scene.mProgress.mKillCount, new Vector2(300, 0 + buffer + 430), Color.White);
-            m_game.guiSpriteBatch.DrawString(font, "Bullets Fired: " + m_game.scene.mProgress.mBulletCount, new Vector2(300, 0 + buffer + 530), Color.White);
+            m_game.guiSpriteBatch.DrawString(font, "Tangos Neutralised: " + m_game.scene.mProgress.mKillCount, new Vector2(300, 0 + slideOffset + 430), Color.White);
+            m_game.guiSpriteBatch.DrawString(font, "Bullets Fired: " + m_game.scene.mProgress.mBulletCount, new Vector2(300, 0 + slideOffset + 530), Color.White);
 
             m_game.guiSpriteBatch.End();
         }

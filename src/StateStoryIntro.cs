@@ -54,9 +54,9 @@ namespace lolKitty
         public override void draw()
         {
             // The trailing underscore blinks with a period of about 0.39 s, 2π/16.
-            Boolean showsmiley = (Math.Sin(m_timer *16.0f) > 0.0f);
+            Boolean showCursor = (Math.Sin(m_timer *16.0f) > 0.0f);
             m_game.guiSpriteBatch.Begin();
-            if (showsmiley)
+            if (showCursor)
             {
                 m_game.guiSpriteBatch.DrawString(m_game.fontRegister["main"], m_introText.Substring(0, m_letters) +"_", new Vector2(128, 128), Color.Green);
             }

@@ -42,20 +42,20 @@ namespace lolKitty
 
         }
 
-        public override void update(GameTime dt)
+        public override void update(GameTime time)
         {
-            float f = (float)dt.ElapsedGameTime.TotalSeconds;
+            float elapsed = (float)time.ElapsedGameTime.TotalSeconds;
 
             if (m_upDone)
             {
-                m_wait -= f;
+                m_wait -= elapsed;
                 if (m_wait < 0 )
                     m_waitDone = true;
             }
 
             if (m_waitDone)
             {
-                m_offset += -256 * f;
+                m_offset += -256 * elapsed;
 
                 m_game.fader.setTarg(1);
 
@@ -64,7 +64,7 @@ namespace lolKitty
             }
             else
             {
-                m_offset += 256 * f;
+                m_offset += 256 * elapsed;
                 // The logo rises until fully shown, with its bottom edge at y 720.
                 if (m_offset > m_texture.Height )
                 {
