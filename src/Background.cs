@@ -29,13 +29,13 @@ namespace lolKitty
         /// <summary>
         /// A grid of 1280×720 panels; scroll is the parallax factor applied to the camera position.
         /// </summary>
-        public Texture2D[,] panalMap;
+        public Texture2D[,] panelMap;
 		public Vector2 scroll = new Vector2();
         public bool wrap;
 
-        public Layer(Texture2D[,] pPanalMap, Vector2 pScroll, bool pWrap)
+        public Layer(Texture2D[,] pPanelMap, Vector2 pScroll, bool pWrap)
         {
-            panalMap = pPanalMap;
+            panelMap = pPanelMap;
             scroll = pScroll;
             wrap = pWrap;
         }
@@ -62,26 +62,26 @@ namespace lolKitty
                     spriteBatch.GraphicsDevice.SamplerStates[0] = SamplerState.LinearWrap;
                     Rectangle dest = new Rectangle((int)position.X, (int)position.Y, 1280, 720);
                     Rectangle source = new Rectangle((int)(position.X * layers[i].scroll.X), (int)(position.Y * layers[i].scroll.Y), 1280, 720);
-                    spriteBatch.Draw(layers[i].panalMap[0, 0], dest, source, Color.White);
+                    spriteBatch.Draw(layers[i].panelMap[0, 0], dest, source, Color.White);
                 }
                 else 
                 { 
-                    Segment[] panels = getSegments(position, layers[i].panalMap, layers[i].scroll);
+                    Segment[] panels = getSegments(position, layers[i].panelMap, layers[i].scroll);
 			        for (int j = 0; j < panels.Length; j++)
 			        {
 				        // Segments outside the panel grid are skipped, so the background simply
 				        // ends past its last panel. Negative indices are not checked.
-				        if (panels[j].index.X < layers[i].panalMap.GetLength(0)
-					        && panels[j].index.Y < layers[i].panalMap.GetLength(1))
+				        if (panels[j].index.X < layers[i].panelMap.GetLength(0)
+					        && panels[j].index.Y < layers[i].panelMap.GetLength(1))
 				        {
-					        spriteBatch.Draw(layers[i].panalMap[(int)panels[j].index.X, (int)panels[j].index.Y], panels[j].dest, panels[j].source, Color.White);
+					        spriteBatch.Draw(layers[i].panelMap[(int)panels[j].index.X, (int)panels[j].index.Y], panels[j].dest, panels[j].source, Color.White);
 				        }
 			        }
 		        }
 	        }
 		}
 
-		public Segment[] getSegments(Vector2 position, Texture2D[,] panalMap, Vector2 scroll)
+		public Segment[] getSegments(Vector2 position, Texture2D[,] panelMap, Vector2 scroll)
 		{
 			Segment[] panel = new Segment[4];
 			// Grid cell under the scrolled camera, for example a position of 3000 at scroll 0.5

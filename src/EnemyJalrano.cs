@@ -29,7 +29,7 @@ namespace lolKitty {
     public Vector2 mVelocity = new Vector2();
     private Sprite mSpriteBody = new Sprite();
     private Sprite mSpriteHat = new Sprite();
-    private Random sRandom = new Random();
+    private Random mRandom = new Random();
     private int mTravelDir = 1;
     private int mChargeDir = -1;
     /// <summary>
@@ -139,7 +139,7 @@ namespace lolKitty {
         mIdleDelta += (float) gameTime.ElapsedGameTime.TotalSeconds;
         if (mIdleDelta > sIdleLength) {
           // Next(0, MAX) yields 0 to 7, one value per attack mode.
-          mJalranoAttack = (JalranoAttackMode) sRandom.Next(0, (int)JalranoAttackMode.MAX);
+          mJalranoAttack = (JalranoAttackMode) mRandom.Next(0, (int)JalranoAttackMode.MAX);
           mAttackDelta = 0.0f;
           mJalranoState = JalranoState.attack;
         }

@@ -76,7 +76,7 @@ class EnemyMartin : Actor
     /// Restores shield, spawn velocity and spawn position so the enemy can be activated again.
     /// Falling is not reset.
     /// </summary>
-    public void reInitalise()
+    public void reInitialise()
     {
         mShield.recharge();
         mVelocity = new Vector2(mSpawnVelocity, 0);
@@ -162,7 +162,7 @@ class EnemyMartin : Actor
                 mBloodParticles.mActive = false;
                 mActive = false;
                 mActivateType = ActivateType.OnScreen;
-                if (mSpawned) reInitalise();
+                if (mSpawned) reInitialise();
             }   
         }
 
