@@ -300,7 +300,7 @@ class EnemyMartin : Actor
     /// </summary>
     private void rush(GameTime gameTime)
     {
-        //if velocity is not 0
+        //already rushing at ±1
         if (mVelocity.X == 1 || mVelocity.X == -1) return;
 
         int playerX, martinX;

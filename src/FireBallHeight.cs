@@ -73,7 +73,7 @@ namespace lolKitty
 			mVelocity.Y = (m_heightTarg - mOriginPosition.Y)*0.05f;
 
 			// The fire sound plays only once, and only after the ball first comes within the
-			// 1280x720 screen rectangle.
+			// audible area, the 1280x720 screen rectangle grown by a quarter on each side.
 			if (!mSoundTriggered)
 			{
 				onScreenAudible(mScene.mCamera.getScreenRect(1280, 720));

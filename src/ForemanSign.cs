@@ -14,7 +14,6 @@ namespace lolKitty
             this.mSprite.setOrigin(mOriginPosition);
             this.mSprite.frameMgr.play();
             this.mSprite.frameMgr.setRepeat(true);
-            // The frame rate is set after play, so the first frames run at the default rate.
             this.mSprite.frameMgr.setFPS(5);
         }
     }

@@ -18,7 +18,7 @@ namespace lolKitty
         public bool mAlive;
         public float mAngle { get; set; }
         /// <summary>
-        /// Not applied here; subclasses such as BulletShells integrate it into mAngle.
+        /// Not applied here; particle systems such as BulletShells integrate it into mAngle.
         /// </summary>
         public float mAngleVel { get; set; }
         public Vector2 mScale { get; set; }

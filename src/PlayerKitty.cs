@@ -191,7 +191,7 @@ namespace lolKitty
       {
         mInvincibleDelta -= (float)gameTime.ElapsedGameTime.TotalSeconds;
 
-        // The phase grows with elapsed time, so the blink speeds up as the timer runs down. A
+        // The phase changes ever faster as the timer runs down, so the blink speeds up. A
         // positive sine hides both sprites. Over 4 s, roughly 25 flickers.
         if (Math.Sin(mInvincibleDelta * (40 - mInvincibleDelta)) > 0)
         {
@@ -222,8 +222,8 @@ namespace lolKitty
       updateInvincibility(gameTime);
 
       // During the pause, nothing else updates and the screen fades out. Once the timer passes
-      // zero, the kitty moves to the respawn point, fades back in and turns invincible for one
-      // frame of logic.
+      // zero, the kitty moves to the respawn point, fades back in and turns invincible until the
+      // invincibility timer runs out.
       if (mKittyState == KittyState.RespawningPause)
       {
         mRespawningPause -= (float)gameTime.ElapsedGameTime.TotalSeconds;

@@ -736,7 +736,7 @@ namespace lolKitty
             scene.mEnemyList.Add(Martin);
             scene.mTriggerList.Add(new TriggerActor(new Rectangle(2170/2, 0, 30, 720), scene, Martin, true));
 
-            // Start Y values of -400, -800 and -1200 stack these Martins above the map, so they
+            // Start Y values of -400 and -800 stack these Martins above the map, so they
             // arrive one after another.
             Martin = new EnemyMartin(new Vector2(1085, -800), 0.8f, scene, ActivateType.OnTrigger, new Patrol(227, 1462));
             scene.mEnemyList.Add(Martin);
@@ -783,7 +783,7 @@ namespace lolKitty
             scene.mEnemyList.Add(Martin);
             scene.mTriggerList.Add(new TriggerActor(new Rectangle(10271, 0, 30, 720), scene, Martin, true));
 
-            // 20882/2 = 10441. Both halves of this group spawn inside 9766 to 10846.
+            // 20882/2 = 10441.
             Martin = new EnemyMartin(new Vector2(20882/2, -400), -0.8f, scene, ActivateType.OnTrigger, new Patrol(9766, 10846));
             scene.mEnemyList.Add(Martin);
             scene.mTriggerList.Add(new TriggerActor(new Rectangle(10271, 0, 30, 720), scene, Martin, true));
@@ -1216,8 +1216,7 @@ namespace lolKitty
 
             //curious portal
             scene.mFriendlyList.Add(new PortalOrange(new Vector2(0, 0), scene));
-            // The music starts after the portal is added, as the last step in every loader that
-            // has content.
+            // The music starts after the portal is added, as the last step of this loader.
             scene.mCue = scene.mAudioMgr.playAndDispose("music_level7");
 
         }
