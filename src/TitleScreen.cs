@@ -76,12 +76,12 @@ namespace lolKitty
                      return;
              }
 
-            int lastFrame = spriteFG.frameMgr.getCurrentIndex();
+            int previousFrame = spriteFG.frameMgr.getCurrentIndex();
             spriteFG.frameMgr.update(gameTime);
 
             // This fires on the update that reaches frame 12, so the sound starts once however
             // many updates the frame lasts.
-            if (lastFrame != 12 && spriteFG.frameMgr.getCurrentIndex() == 12)
+            if (previousFrame != 12 && spriteFG.frameMgr.getCurrentIndex() == 12)
                 mAudio.playAndDispose("intro_elevator");
 
             // Only reached after play() is called, since the foreground starts paused and does not

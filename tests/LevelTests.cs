@@ -109,7 +109,6 @@ namespace lolKitty
             return TestGame.Field<bool>(Kitty, "mGrounded");
         }
 
-
         /// <summary>
         /// Holds the stick toward dir until the condition holds, pressing A when a step stops the
         /// kitty and, if asked, firing on the ground (the gun's kick in the air keeps it off a
